@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The stand-in engine is global, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -7,9 +8,6 @@ using Xunit;
 /// <summary>One test a job of ../shared/PLAN.md (J1-J16), each on a freshly loaded scene.</summary>
 public class JobTests
 {
-	internal static Touch Finger(TouchPhase phase, float x, float dx) =>
-		new Touch { phase = phase, position = new Vector2(x, 100), deltaPosition = new Vector2(dx, 0) };
-
 	internal static void Pinch(float gap, float closer) => Engine.Frame(0.1f,
 		Finger(TouchPhase.Moved, 0, 0), Finger(TouchPhase.Moved, gap, closer));
 

@@ -1,7 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
-using static JobTests;
+using static Scene;
 
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests

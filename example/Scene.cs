@@ -29,6 +29,10 @@ public class Scene
 		for (int i = 0; i < Math.Round(seconds / dt); i++) Engine.Frame(dt);
 	}
 
+	/// <summary>A touch at (x, 100) that moved dx pixels along x since the last frame.</summary>
+	public static Touch Finger(TouchPhase phase, float x, float dx) =>
+		new Touch { phase = phase, position = new Vector2(x, 100), deltaPosition = new Vector2(dx, 0) };
+
 	static GameObject Make(string name, bool active = true)
 	{
 		GameObject go = new GameObject(name);
