@@ -123,15 +123,14 @@ public class TouchCameraControl : MonoBehaviour {
                 // Subtracting a negative adds: size += f × orthoZoomSpeed × 0.1. Example: fingers
                 // 20 px closer gives +0.1, which zooms out; spreading the fingers zooms in.
                 CamSize = CamSize - -(f * orthoZoomSpeed) * 0.1f;
-                
-                cameratarget.orthographicSize = CamSize;
 
-                // A negative size is raised to 0.1 after it has already been applied, so the
-                // camera gets the corrected value on the next pinch frame.
+                // A negative size is raised to 0.1 before it is applied.
                 if (CamSize < 0)
                 {
                     CamSize = 0.1f;
                 }
+
+                cameratarget.orthographicSize = CamSize;
 
 
 

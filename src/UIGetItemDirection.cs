@@ -49,7 +49,7 @@ public class UIGetItemDirection : MonoBehaviour {
         {
             if (_instance == null)
             {
-                Debug.LogError("System_InventoryGrid == null");
+                Debug.LogError("UIGetItemDirection == null");
             }
             return _instance;
         }

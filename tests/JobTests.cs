@@ -32,6 +32,8 @@ public class JobTests
 		Assert.Equal(6.1f, camera.orthographicSize, 4);
 		Pinch(100, 40);
 		Assert.Equal(5.9f, camera.orthographicSize, 4);
+		Pinch(2100, 2000);
+		Assert.Equal(0.1f, camera.orthographicSize);
 	}
 
 	[Fact]

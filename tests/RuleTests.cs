@@ -141,6 +141,6 @@ public class RuleTests
 			Assert.True(System_DrawShop.Instance == null);
 		}
 		finally { System.Console.SetError(stderr); }
-		Assert.Equal("TouchCameraControl == null\nSystem_InventoryGrid == null\nUILoadingDircetion == null\nSystem_DrawShop == null\n", log.ToString());
+		Assert.Equal("TouchCameraControl == null\nUIGetItemDirection == null\nUILoadingDircetion == null\nSystem_DrawShop == null\n", log.ToString());
 	}
 }
