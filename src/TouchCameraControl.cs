@@ -119,16 +119,20 @@ public class TouchCameraControl : MonoBehaviour {
                 float dis = (t1.position - t2.position).magnitude;
                 float f = distOld - dis;
 
+                // The finger that stays down when the other lifts pans on from where it is.
+                prePos = (t1.phase == TouchPhase.Ended || t1.phase == TouchPhase.Canceled) ? t2.position : t1.position;
 
                 // Subtracting a negative adds: size += f × orthoZoomSpeed × 0.1. Example: fingers
                 // 20 px closer gives +0.1, which zooms out; spreading the fingers zooms in.
                 CamSize = CamSize - -(f * orthoZoomSpeed) * 0.1f;
 
-                // A negative size is raised to 0.1 before it is applied.
+                // A negative size is raised to 0.1, and the size is kept within minZoom and maxZoom,
+                // before it is applied.
                 if (CamSize < 0)
                 {
                     CamSize = 0.1f;
                 }
+                CamSize = Mathf.Clamp(CamSize, minZoom, maxZoom);
 
                 cameratarget.orthographicSize = CamSize;
 

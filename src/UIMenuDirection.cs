@@ -96,11 +96,13 @@ public class UIMenuDirection : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the iTween first so a running slide cannot overwrite the snap back.
+    /// Stops the wait and the iTween first so neither a pending nor a running slide can overwrite
+    /// the snap back.
     /// </summary>
     public void UIClose()
     {
         
+        StopCoroutine("UIMove");
         iTween.Stop(gameObject);
         gameObject.transform.position = ReadyPos;
     }

@@ -58,11 +58,15 @@ public class UIOpenDirction : MonoBehaviour
     }
 
     /// <summary>
-    /// Resetting scale to zero means the next enable starts its pop from nothing.
+    /// Resetting scale to zero means the next enable starts its pop from nothing. An object hidden
+    /// with its parent stays active, so it pops in again when the parent is shown.
     /// </summary>
     private void setDisable()
     {
         gameObject.transform.localScale = new Vector3(0, 0, 0);
-        gameObject.SetActive(false);
+        if (gameObject.activeInHierarchy)
+        {
+            gameObject.SetActive(false);
+        }
     }
 }

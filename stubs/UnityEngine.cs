@@ -76,6 +76,11 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) => touches[index];
 	}
 
+	public static class Mathf
+	{
+		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+	}
+
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
@@ -135,6 +140,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
+		public bool activeInHierarchy => activeSelf && (transform?.parent == null || transform.parent.gameObject.activeInHierarchy);
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
 
@@ -159,13 +165,16 @@ namespace UnityEngine
 		{
 			if (activeSelf == value) return;
 			activeSelf = value;
-			if (!value) Engine.routines.ForEach(r => { if (ReferenceEquals(r.owner.gameObject, this)) r.dead = true; });
-			foreach (Component c in components.ToArray())
+			GameObject[] tree = Engine.objects.Where(o => o != this && o.IsIn(this)).Prepend(this).ToArray();
+			if (!value) Engine.routines.ForEach(r => { if (tree.Contains(r.owner.gameObject)) r.dead = true; });
+			foreach (Component c in tree.SelectMany(o => o.components).ToArray())
 			{
 				if (activeSelf != value) break;
 				c.Refresh();
 			}
 		}
+
+		bool IsIn(GameObject root) => this == root || transform.parent != null && transform.parent.gameObject.IsIn(root);
 	}
 
 	public class Component : Object
@@ -181,12 +190,12 @@ namespace UnityEngine
 		internal void Refresh()
 		{
 			if (Engine.loading) return;
-			bool active = gameObject.activeSelf && !destroyed;
+			bool active = gameObject.activeInHierarchy && !destroyed;
 			if (active && !woke)
 			{
 				woke = true;
 				Send("Awake");
-				active = gameObject.activeSelf && !destroyed;
+				active = gameObject.activeInHierarchy && !destroyed;
 			}
 			bool should = active && woke && isEnabled;
 			if (should == on) return;
@@ -201,7 +210,9 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 position, localScale = new Vector3(1, 1, 1), eulerAngles;
-		// Every object here is a root, so its local position is its position.
+		// Setting it wakes and enables nothing, so it is set only under an active parent. A child's
+		// position is its own, not relative to its parent's, so its local position is its position.
+		public Transform parent;
 		public Vector3 localPosition { get => position; set => position = value; }
 
 		public void Rotate(Vector3 axis, float angle) => eulerAngles = eulerAngles + axis * angle;
@@ -225,7 +236,7 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5.0f;
 		public static Camera main => Engine.objects
-			.Where(o => o.activeSelf && o.tag == "MainCamera")
+			.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
 			.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 	}
 

@@ -21,6 +21,11 @@ public class JobTests
 		Vector3 p = s.Camera.transform.position;
 		Assert.Equal(-0.1f, p.x, 4);
 		Assert.Equal(0.0f, p.y, 4);
+		// A pinch whose first finger lifts: the other pans on from where it is, with no jump.
+		Engine.Frame(0.1f, Finger(TouchPhase.Ended, 600, 0), Finger(TouchPhase.Moved, 400, 0));
+		Engine.Frame(0.1f, Finger(TouchPhase.Moved, 410, 10));
+		Engine.Frame(0.1f, Finger(TouchPhase.Moved, 420, 10));
+		Assert.Equal(-0.2f, s.Camera.transform.position.x, 4);
 	}
 
 	[Fact]
@@ -33,7 +38,9 @@ public class JobTests
 		Pinch(100, 40);
 		Assert.Equal(5.9f, camera.orthographicSize, 4);
 		Pinch(2100, 2000);
-		Assert.Equal(0.1f, camera.orthographicSize);
+		Assert.Equal(1.0f, camera.orthographicSize);
+		Pinch(100, -5000);
+		Assert.Equal(20.0f, camera.orthographicSize);
 	}
 
 	[Fact]
@@ -201,6 +208,11 @@ public class JobTests
 		menu.UIClose();
 		Scene.Run(1.0f);
 		Assert.Equal(-1900.0f, s.Menu.transform.position.x);
+		menu.UIOpen(0.5f);
+		Scene.Run(0.2f);
+		menu.UIClose();
+		Scene.Run(1.0f);
+		Assert.Equal(-1900.0f, s.Menu.transform.position.x);
 	}
 
 	[Fact]
@@ -219,6 +231,17 @@ public class JobTests
 		s.PopIn.SetActive(false);
 		Assert.Equal(0.0f, s.PopIn.transform.localScale.x);
 		Assert.False(s.PopIn.activeSelf);
+		// Under a panel that is hidden and shown again, it stays active and pops in once more.
+		GameObject panel = new GameObject("Panel");
+		s.PopIn.transform.parent = panel.transform;
+		s.PopIn.SetActive(true);
+		Scene.Run(0.5f);
+		panel.SetActive(false);
+		Assert.Equal(0.0f, s.PopIn.transform.localScale.x);
+		panel.SetActive(true);
+		Assert.True(s.PopIn.activeSelf);
+		Scene.Run(0.5f);
+		Assert.Equal(1.0f, s.PopIn.transform.localScale.x);
 	}
 
 	[Fact]
