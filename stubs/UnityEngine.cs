@@ -165,7 +165,7 @@ namespace UnityEngine
 		{
 			if (activeSelf == value) return;
 			activeSelf = value;
-			GameObject[] tree = Engine.objects.Where(o => o != this && o.IsIn(this)).Prepend(this).ToArray();
+			GameObject[] tree = Engine.objects.Where(o => o.IsUnder(this)).Prepend(this).ToArray();
 			if (!value) Engine.routines.ForEach(r => { if (tree.Contains(r.owner.gameObject)) r.dead = true; });
 			foreach (Component c in tree.SelectMany(o => o.components).ToArray())
 			{
@@ -174,7 +174,7 @@ namespace UnityEngine
 			}
 		}
 
-		bool IsIn(GameObject root) => this == root || transform.parent != null && transform.parent.gameObject.IsIn(root);
+		bool IsUnder(GameObject root) => transform.parent != null && (transform.parent.gameObject == root || transform.parent.gameObject.IsUnder(root));
 	}
 
 	public class Component : Object
