@@ -5,14 +5,14 @@ using static Scene;
 // The stand-in engine is global, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/PLAN.md (J1-J16), each on a freshly loaded scene.</summary>
+/// <summary>One test for each job the scripts do, each on a freshly loaded scene.</summary>
 public class JobTests
 {
 	internal static void Pinch(float gap, float closer) => Engine.Frame(0.1f,
 		Finger(TouchPhase.Moved, 0, 0), Finger(TouchPhase.Moved, gap, closer));
 
 	[Fact]
-	public void J01_OneFingerPansTheCameraAgainstTheFinger()
+	public void OneFingerPansTheCameraAgainstTheFinger()
 	{
 		Scene s = Scene.Load();
 		Engine.Frame(0.1f, Finger(TouchPhase.Began, 100, 0));
@@ -29,7 +29,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J02_TwoFingersPinchTheOrthographicSize()
+	public void TwoFingersPinchTheOrthographicSize()
 	{
 		Scene s = Scene.Load();
 		Camera camera = s.Camera.GetComponent<Camera>();
@@ -44,7 +44,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J03_CamResetRestoresSizeAndPosition()
+	public void CamResetRestoresSizeAndPosition()
 	{
 		Scene s = Scene.Load();
 		Engine.Frame(0.1f, Finger(TouchPhase.Began, 100, 0));
@@ -60,7 +60,7 @@ public class JobTests
 	[InlineData(0, 18, 19, 20, 21)]
 	[InlineData(1, 0, 3, 1, 2)]
 	[InlineData(2, 0, 1, 2, 3)]
-	public void J04_ItemRewardFlashesAndShowsItsPartsInOrder(int mtype, int board, int ok, int icon, int light)
+	public void ItemRewardFlashesAndShowsItsPartsInOrder(int mtype, int board, int ok, int icon, int light)
 	{
 		Scene s = Scene.Load();
 		UIGetItemDirection.Instance.GetItem(new TN_Item { _item_icon_path = "item/sword", _item_name = "Sword" }, mtype);
@@ -91,7 +91,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J05_RubyRewardShowsRubyArtAndAmount()
+	public void RubyRewardShowsRubyArtAndAmount()
 	{
 		Scene s = Scene.Load();
 		UIGetItemDirection.Instance.GetItem(new TN_Item(), 21);
@@ -106,7 +106,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J06_ClosingTypeTwoReopensTheTenItemListUntilEndCountinueItem()
+	public void ClosingTypeTwoReopensTheTenItemListUntilEndCountinueItem()
 	{
 		Scene s = Scene.Load();
 		UIGetItemDirection reward = UIGetItemDirection.Instance;
@@ -126,7 +126,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J07_TitleTapFadesToBlackRemovesTheTitleAndFadesBack()
+	public void TitleTapFadesToBlackRemovesTheTitleAndFadesBack()
 	{
 		Scene s = Scene.Load();
 		Scene.Run(3.0f);
@@ -146,7 +146,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J08_LogoFlickersHoldsOnStateAndStopsWhenDisabled()
+	public void LogoFlickersHoldsOnStateAndStopsWhenDisabled()
 	{
 		Scene s = Scene.Load();
 		UITitleDirction logo = s.UICharacter.GetComponent<UITitleDirction>();
@@ -176,7 +176,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J09_LoadingBarFillsInTenStepsThenHides()
+	public void LoadingBarFillsInTenStepsThenHides()
 	{
 		Scene s = Scene.Load();
 		UITexture fill = s.LoadingFill.GetComponent<UITexture>();
@@ -191,7 +191,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_PanelSlidesInAfterTheWaitAndCloseSnapsItOut()
+	public void PanelSlidesInAfterTheWaitAndCloseSnapsItOut()
 	{
 		Scene s = Scene.Load();
 		UIMenuDirection menu = s.Menu.GetComponent<UIMenuDirection>();
@@ -216,7 +216,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_PopInOvershootsToOneAndDisableSnapsToZero()
+	public void PopInOvershootsToOneAndDisableSnapsToZero()
 	{
 		Scene s = Scene.Load();
 		Assert.Equal(0.0f, s.PopIn.transform.localScale.x);
@@ -245,7 +245,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_PunchEntriesPopInOneByOneAfterTheDelay()
+	public void PunchEntriesPopInOneByOneAfterTheDelay()
 	{
 		Scene s = Scene.Load();
 		int[] grew = { 0, 0, 0 };
@@ -262,7 +262,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_SpinnerTurnsSpeedDegreesEachFrame()
+	public void SpinnerTurnsSpeedDegreesEachFrame()
 	{
 		Scene s = Scene.Load();
 		Scene.Run(0.3f);
@@ -270,7 +270,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_RubyCounterShowsRubiesWithCommas()
+	public void RubyCounterShowsRubiesWithCommas()
 	{
 		Scene s = Scene.Load();
 		System_GameData.This()._ruby = 1234567;
@@ -279,7 +279,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_TokenCounterShowsTokensWithCommas()
+	public void TokenCounterShowsTokensWithCommas()
 	{
 		Scene s = Scene.Load();
 		System_GameData.This()._token = 2500;
@@ -288,7 +288,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_LoopingSpriteWrapsAndStops()
+	public void LoopingSpriteWrapsAndStops()
 	{
 		Scene s = Scene.Load();
 		UISpriteDirection sprite = s.Sprite.GetComponent<UISpriteDirection>();
