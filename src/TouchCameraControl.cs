@@ -86,8 +86,6 @@ public class TouchCameraControl : MonoBehaviour {
 
             }
 
-            Touch[] touches = Input.touches;
-
             // Exactly one or two touches are handled; three or more do nothing.
             if (Input.touchCount == 1)
             {
@@ -103,7 +101,7 @@ public class TouchCameraControl : MonoBehaviour {
                     nowPos = touch.position - touch.deltaPosition;
                     // The camera moves opposite to the finger at 0.01 units per pixel, in its own
                     // local axes.
-                    movePos = (Vector3)((prePos - nowPos) * Speed);
+                    movePos = (prePos - nowPos) * Speed;
                     transform.Translate(movePos);
                     prePos = touch.position - touch.deltaPosition;
                 }
@@ -114,17 +112,17 @@ public class TouchCameraControl : MonoBehaviour {
                 Touch t1 = Input.GetTouch(0);
                 Touch t2 = Input.GetTouch(1);
 
-                // Finger gap on the previous frame; f is positive when the fingers move closer.
+                // Finger gap on the previous frame; closer is how many pixels nearer the fingers came.
                 float distOld = (t1.position - t1.deltaPosition - (t2.position - t2.deltaPosition)).magnitude;
                 float dis = (t1.position - t2.position).magnitude;
-                float f = distOld - dis;
+                float closer = distOld - dis;
 
                 // The finger that stays down when the other lifts pans on from where it is.
                 prePos = (t1.phase == TouchPhase.Ended || t1.phase == TouchPhase.Canceled) ? t2.position : t1.position;
 
-                // Subtracting a negative adds: size += f × orthoZoomSpeed × 0.1. Example: fingers
-                // 20 px closer gives +0.1, which zooms out; spreading the fingers zooms in.
-                CamSize = CamSize - -(f * orthoZoomSpeed) * 0.1f;
+                // size += closer × orthoZoomSpeed × 0.1. Example: fingers 20 px closer gives +0.1,
+                // which zooms out; spreading the fingers zooms in.
+                CamSize += closer * orthoZoomSpeed * 0.1f;
 
                 // A negative size is raised to 0.1, and the size is kept within minZoom and maxZoom,
                 // before it is applied.
