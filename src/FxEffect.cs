@@ -20,7 +20,7 @@ public class FxEffect : MonoBehaviour {
 		// Alpha steps 1.0 down to 0.1, one step per 0.1 s, as the title screen fades back in.
 		for (int i = 0; i < 10; ++i)
 		{
-			GetComponent<UITexture>().alpha = 1.0f - (i * 1.0f) / 10.0f;
+			GetComponent<UITexture>().alpha = 1.0f - i / 10.0f;
 			yield return new WaitForSeconds(0.1f);
 		}
 		gameObject.SetActive(false);

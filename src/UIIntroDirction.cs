@@ -54,7 +54,7 @@ public class UIIntroDirction : MonoBehaviour {
 		// Alpha steps 0.0, 0.1 … 0.9, one step per 0.1 s.
 		for(int i=0; i<10; ++i)
 		{
-                Blackaplha = (i * 1.0f) / 10.0f;
+                Blackaplha = i / 10.0f;
                 UIBlack.GetComponent<UITexture>().alpha = Blackaplha;
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -73,7 +73,7 @@ public class UIIntroDirction : MonoBehaviour {
         // 0.
         for (int i = 0; i < 10; ++i)
 		{
-			Blackaplha = 1.0f - (i * 1.0f) / 10.0f;
+			Blackaplha = 1.0f - i / 10.0f;
 			UIBlack.GetComponent<UITexture>().alpha = Blackaplha;
 			yield return new WaitForSeconds(0.1f);
 		}
