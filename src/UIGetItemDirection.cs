@@ -68,10 +68,10 @@ public class UIGetItemDirection : MonoBehaviour {
     }
 
 	/// <summary>
-	/// mtype 0, 1 and 2 read temp's icon path and name. The ruby types never read temp and show
+	/// mtype 0, 1 and 2 read the item's icon path and name. The ruby types never read item and show
 	/// fixed art and amounts. Any other mtype only records type and starts nothing.
 	/// </summary>
-	public	void	GetItem(TN_Item temp, int mtype)
+	public	void	GetItem(TN_Item item, int mtype)
 	{
 
 		// Must come before StartCoroutine: the sequence runs up to its first yield inside that
@@ -81,28 +81,28 @@ public class UIGetItemDirection : MonoBehaviour {
 		if (mtype == 0) 
 		{
 			EffectFX.GetComponent<FxEffect>().whiteEffectStart();
-			GetItemIcon  .GetComponent<UITexture>().mainTexture = (Texture2D) Resources.Load ( temp._item_icon_path );
+			GetItemIcon  .GetComponent<UITexture>().mainTexture = (Texture2D) Resources.Load ( item._item_icon_path );
             StartCoroutine("GetItemDirction_Type_01");
             GetRubyIcon .SetActive(false);
-            Label_Item_Name.GetComponent<UILabel>().text = temp._item_name;
+            Label_Item_Name.GetComponent<UILabel>().text = item._item_name;
 		}
 
 		if (mtype == 1) 
 		{
 			EffectFX.GetComponent<FxEffect>().whiteEffectStart();
-			GetItemIcon  .GetComponent<UITexture>().mainTexture = (Texture2D) Resources.Load ( temp._item_icon_path );
+			GetItemIcon  .GetComponent<UITexture>().mainTexture = (Texture2D) Resources.Load ( item._item_icon_path );
             StartCoroutine("GetItemDirction_Type_02");
             GetRubyIcon .SetActive(false);
-            Label_Item_Name.GetComponent<UILabel>().text = temp._item_name;
+            Label_Item_Name.GetComponent<UILabel>().text = item._item_name;
 		}
 
 		if (mtype == 2) 
 		{
 			EffectFX.GetComponent<FxEffect>().whiteEffectStart();
-			GetItemIcon  .GetComponent<UITexture>().mainTexture = (Texture2D) Resources.Load ( temp._item_icon_path );
+			GetItemIcon  .GetComponent<UITexture>().mainTexture = (Texture2D) Resources.Load ( item._item_icon_path );
             StartCoroutine("GetItemDirction_Type_03");
             GetRubyIcon .SetActive(false);
-            Label_Item_Name.GetComponent<UILabel>().text = temp._item_name;
+            Label_Item_Name.GetComponent<UILabel>().text = item._item_name;
 			// Only this entry type chains into the shop list when the pop-up is closed.
 			ContinueUIShow = 1;
 		}
@@ -214,7 +214,7 @@ public class UIGetItemDirection : MonoBehaviour {
 	/// Overload for ruby types 31 to 33 where the amount is supplied as text, for example "1,200".
 	/// The name label is hidden because there is no item name.
 	/// </summary>
-	public	void	GetItem(string temp, int mtype)
+	public	void	GetItem(string amount, int mtype)
 	{
 		
 		type    = mtype;
@@ -228,7 +228,7 @@ public class UIGetItemDirection : MonoBehaviour {
             GetRubyIcon.SetActive(true);
             Label_Name_Obj.SetActive(false);
 			Label_Ruby_Number.SetActive(true);
-			Label_Ruby_Number.GetComponent<UILabel>().text = temp;
+			Label_Ruby_Number.GetComponent<UILabel>().text = amount;
 
 		}
 		if (mtype == 32) 
@@ -240,7 +240,7 @@ public class UIGetItemDirection : MonoBehaviour {
             GetRubyIcon.SetActive(true);
             Label_Name_Obj.SetActive(false);
 			Label_Ruby_Number.SetActive(true);
-			Label_Ruby_Number.GetComponent<UILabel>().text = temp;
+			Label_Ruby_Number.GetComponent<UILabel>().text = amount;
 
 		}
 		if (mtype == 33) 
@@ -252,7 +252,7 @@ public class UIGetItemDirection : MonoBehaviour {
             GetRubyIcon.SetActive(true);
             Label_Name_Obj.SetActive(false);
 			Label_Ruby_Number.SetActive(true);
-			Label_Ruby_Number.GetComponent<UILabel>().text = temp;
+			Label_Ruby_Number.GetComponent<UILabel>().text = amount;
 
 		}
 		
