@@ -13,7 +13,6 @@ public class TouchCameraControl : MonoBehaviour {
 	
 	private 	Camera			cameratarget;
 	
-	private Vector2 			PrevPoint; 
 	private Transform 			tr;
     private Vector3 prePos, nowPos, movePos;
             
